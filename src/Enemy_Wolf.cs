@@ -61,6 +61,7 @@ public class Enemy_Wolf : Enemy
         while (elapsedTime < rain_DurationTime)
         {
             yield return new WaitForSeconds(rain_IntervalTime);
+            elapsedTime += rain_IntervalTime;
         }
 
 

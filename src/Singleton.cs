@@ -29,7 +29,7 @@ public class Singleton<T> : MonoBehaviour where T : Singleton<T>
         get { return instance != null; }
     }
 
-    protected virtual void OnDestory()
+    protected virtual void OnDestroy()
     {
         if(instance == this)
         {

@@ -35,7 +35,8 @@ namespace DG.Tweening
         internal bool Advance(float deltaTime)
         {
             elapsed += deltaTime;
-            float t = duration > 0 ? Math.Min(1, elapsed / duration) : 1;
+            // Frames add up in floats, so a tween ends on the frame its duration is reached.
+            float t = duration > 0 ? Math.Min(1, elapsed / duration + 1e-5f) : 1;
             apply(ease == Ease.InQuad ? t * t : t);
             if (t < 1)
             {

@@ -17,6 +17,7 @@ public class BattleTests : SceneTest
         Assert.Equal(Color.yellow, fight.outlineImage.color);
         Assert.Equal(Color.yellow, fight.showtext.color);
         Assert.False(PlayerHeart.Instance.ifcouldmove);
+        Assert.Equal(Vector3.zero, PlayerHeart.Instance.transform.position);
         Assert.Same(enemy, FightManager.Instance.nowEnemy);
         Assert.Equal(30, enemy.curHP);
         Assert.Equal(new Vector2(20, 6), ActionAreaUI.Instance.fatherTrans.sizeDelta);

@@ -48,18 +48,24 @@ public class PartsTests : SceneTest
         Assert.Equal(5, canvas.sortingOrder);
     }
 
-    [Fact]
-    public void BarsFillAtStartAndShowTheFraction()
+    private static SlidingImageSlot Bars(int maxNum, out SlidingNumericalSlot numericalSlot)
     {
         GameObject barObject = new GameObject("Bars");
         SlidingImageSlot imageSlot = barObject.AddComponent<SlidingImageSlot>();
         imageSlot.slider = barObject.AddComponent<Slider>();
-        imageSlot.MaxNum = 5;
-        SlidingNumericalSlot numericalSlot = barObject.AddComponent<SlidingNumericalSlot>();
+        imageSlot.MaxNum = maxNum;
+        numericalSlot = barObject.AddComponent<SlidingNumericalSlot>();
         numericalSlot.slider = new GameObject("Numbers").AddComponent<Slider>();
         numericalSlot.ShowText = barObject.AddComponent<TextMeshProUGUI>();
-
         Engine.Frames(1);
+        return imageSlot;
+    }
+
+    [Fact]
+    public void BarsFillAtStartAndShowTheFraction()
+    {
+        SlidingImageSlot imageSlot = Bars(5, out SlidingNumericalSlot numericalSlot);
+
         Assert.Equal(5, imageSlot.slider.value);
         imageSlot.CurNum = 2;
         imageSlot.Event_SetNum();
@@ -75,13 +81,7 @@ public class PartsTests : SceneTest
     [Fact]
     public void BarsWithAZeroMaximumShowEmpty()
     {
-        GameObject barObject = new GameObject("Bars");
-        SlidingImageSlot imageSlot = barObject.AddComponent<SlidingImageSlot>();
-        imageSlot.slider = barObject.AddComponent<Slider>();
-        SlidingNumericalSlot numericalSlot = barObject.AddComponent<SlidingNumericalSlot>();
-        numericalSlot.slider = new GameObject("Numbers").AddComponent<Slider>();
-        numericalSlot.ShowText = barObject.AddComponent<TextMeshProUGUI>();
-        Engine.Frames(1);
+        SlidingImageSlot imageSlot = Bars(0, out SlidingNumericalSlot numericalSlot);
 
         imageSlot.CurNum = 3;
         imageSlot.Event_SetNum();

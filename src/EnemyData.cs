@@ -34,7 +34,7 @@ public class ActDialogueText
     }
     public string getInforShowText(int index)
     {
-        if (index >= MercyActPoint.Length)
+        if (index >= InforShowText.Length)
         {
             return InforShowText[InforShowText.Length - 1];
         }

@@ -148,7 +148,7 @@ public class Enemy_CloudMusic : Enemy
         }
 
         yield return new WaitForSeconds(music1_EndDurationTime);
-        DOTween.Kill(this.transform);
+        DOTween.Kill(this.transform, true);
         Physics2D.gravity = new Vector2(0, -9.81f);
         ifAttacking = false;
         animator.SetBool("Attack", ifAttacking);
@@ -203,13 +203,18 @@ public class Enemy_CloudMusic : Enemy
         }
 
         yield return new WaitForSeconds(music2_EndDurationTime);
-        DOTween.Kill(this.transform);
+        DOTween.Kill(this.transform, true);
         Physics2D.gravity = new Vector2(0, -9.81f);
         ifAttacking = false;
         animator.SetBool("Attack", ifAttacking);
         FightManager.Instance.EnemyAttackFinish();
     }
 
+
+    private void OnDestroy()
+    {
+        Physics2D.gravity = new Vector2(0, -9.81f);
+    }
 
     public override void EnemyWowTool()
     {

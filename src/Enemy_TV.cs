@@ -124,6 +124,7 @@ public class Enemy_TV : Enemy
 
             bullets[i].transform.DOMove(PlayerHeart.Instance.transform.position, 2);
         }
+        yield return new WaitForSeconds(2);
 
 
 

@@ -185,13 +185,13 @@ public class BattleTests : SceneTest
     }
 
     [Theory]
-    [InlineData("TV", 3, 10f, 6f, 1.1f, 4)]
-    [InlineData("TV", 4, 8f, 6f, 1.3f, 10)]
-    [InlineData("TV", 1, 8f, 6f, 1.8f, 1)]
-    [InlineData("CloudMusic", 3, 10f, 6f, 1.1f, 2)]
-    [InlineData("CloudMusic", 4, 14f, 6f, 1.3f, 2)]
-    [InlineData("CloudMusic", 1, 14f, 4f, 1.3f, 2)]
-    public void TvAndCloudMusicAttacksHandTheTurnBack(string enemyName, int seed, float width, float height, float seconds, int bullets)
+    [InlineData("TV", 3, 10f, 6f, 1.1f, 4, 0f)]
+    [InlineData("TV", 4, 8f, 6f, 1.3f, 10, 11.8f)]
+    [InlineData("TV", 1, 8f, 6f, 1.8f, 1, 0f)]
+    [InlineData("CloudMusic", 3, 10f, 6f, 1.1f, 2, 0f)]
+    [InlineData("CloudMusic", 4, 14f, 6f, 1.3f, 2, 0f)]
+    [InlineData("CloudMusic", 1, 14f, 4f, 1.3f, 2, 0f)]
+    public void TvAndCloudMusicAttacksHandTheTurnBack(string enemyName, int seed, float width, float height, float seconds, int bullets, float stillAttacking)
     {
         UnityEngine.Random.InitState(seed);
         Enemy enemy = Start(enemyName);
@@ -202,6 +202,8 @@ public class BattleTests : SceneTest
         Engine.Seconds(seconds);
         Assert.Equal(new Vector2(width, height), ActionAreaUI.Instance.fatherTrans.sizeDelta);
         Assert.Equal(bullets, Bullets().Length);
+        Engine.Seconds(stillAttacking);
+        Assert.True(FightManager.Instance.actionButtonDown);
         Engine.Seconds(10);
 
         Assert.False(FightManager.Instance.actionButtonDown);
@@ -264,18 +266,23 @@ public class BattleTests : SceneTest
     [Fact]
     public void PlayerDeathStopsTheEnemyAndLoadsTheMainMenu()
     {
-        Enemy enemy = Start("Wolf");
+        UnityEngine.Random.InitState(4);
+        Enemy enemy = Start("CloudMusic");
         enemy.EnemyAttack();
+        Engine.Seconds(1.3f);
+        Assert.Equal(0, Physics2D.gravity.y);
+        int bullets = Bullets().Length;
 
         PlayerHeart.Instance.deleteHP(10);
 
         Assert.False(FightManager.Instance.worldUIcanvas.gameObject.activeSelf);
         Assert.Contains("(sound: heart death)", log.ToString());
         Engine.Seconds(1.1f);
-        Assert.Empty(Bullets());
+        Assert.Equal(bullets, Bullets().Length);
         Assert.Equal(0, PlayerHeart.Instance.GetComponent<SpriteRenderer>().color.a);
         Engine.Seconds(2);
         Assert.Equal(0, Engine.LoadedScene);
+        Assert.Equal(new Vector2(0, -9.81f), Physics2D.gravity);
     }
 
     [Fact]

@@ -58,11 +58,18 @@ namespace DG.Tweening
         }
 
         /// <summary>
-        /// Stops the target's tweens without OnComplete.
+        /// Stops the target's tweens; with complete, each first jumps to its end and calls OnComplete.
         /// </summary>
-        public static void Kill(object target)
+        public static void Kill(object target, bool complete = false)
         {
-            tweens.RemoveAll(t => t.target == target);
+            foreach (Tween tween in tweens.FindAll(t => t.target == target))
+            {
+                tweens.Remove(tween);
+                if (complete)
+                {
+                    tween.Advance(tween.duration);
+                }
+            }
         }
 
         internal static Tween Play(object target, float duration, Action<float> apply)

@@ -18,7 +18,6 @@ public abstract class SceneTest : IDisposable
     {
         Engine.Unload();
         UnityEngine.Random.InitState(1);
-        Physics2D.gravity = new Vector2(0, -9.81f);
         Console.SetOut(log);
         Console.SetError(errors);
     }

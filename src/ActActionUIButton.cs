@@ -23,6 +23,6 @@ public class ActActionUIButton : MonoBehaviour
 
     public Vector2 getHeartPos()
     {
-        return (Vector2)heartTreansPos.position;
+        return heartTreansPos.position;
     }
 }

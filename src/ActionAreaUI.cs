@@ -51,7 +51,7 @@ public class ActionAreaUI: Singleton<ActionAreaUI>
         // until the resize ends.
         Vector2 Pos = (Vector2)transform.position + offset;
         Pos.x = 0;
-        PlayerHeart.Instance.transform.position = (Vector3)Pos;
+        PlayerHeart.Instance.transform.position = Pos;
         // offset is added to the size as well; e.g. a target of (10, 6) with offset (1, 1) sizes
         // to (11, 7).
         targetSize += offset;

@@ -36,7 +36,7 @@ public class ActionUIButton_Act : ActionUIButton
         ActionUI.SetActive(true);
         selectActActionUIButtonNum = 0;
         // The cursor starts on slot 0 every time the menu opens.
-        PlayerHeart.Instance.transform.position = (Vector3)ActActionUIButtons[selectActActionUIButtonNum].getHeartPos()+ (Vector3)offset;
+        PlayerHeart.Instance.transform.position = ActActionUIButtons[selectActActionUIButtonNum].getHeartPos() + offset;
         ifkeyDownEntercheck = true;
     }
 
@@ -84,7 +84,7 @@ public class ActionUIButton_Act : ActionUIButton
                 else if (selectActActionUIButtonNum == 1) { selectActActionUIButtonNum = 0; }
                 else if(selectActActionUIButtonNum == 2) { selectActActionUIButtonNum = 3; }
                 else if (selectActActionUIButtonNum == 3) { selectActActionUIButtonNum = 2; }
-                PlayerHeart.Instance.transform.position = (Vector3)ActActionUIButtons[selectActActionUIButtonNum].getHeartPos() + (Vector3)offset;
+                PlayerHeart.Instance.transform.position = ActActionUIButtons[selectActActionUIButtonNum].getHeartPos() + offset;
             }
             // These checks are separate ifs, so more than one direction can apply in the same
             // frame.
@@ -94,7 +94,7 @@ public class ActionUIButton_Act : ActionUIButton
                 else if (selectActActionUIButtonNum == 1) { selectActActionUIButtonNum = 0; }
                 else if (selectActActionUIButtonNum == 2) { selectActActionUIButtonNum = 3; }
                 else if (selectActActionUIButtonNum == 3) { selectActActionUIButtonNum = 2; }
-                PlayerHeart.Instance.transform.position = (Vector3)ActActionUIButtons[selectActActionUIButtonNum].getHeartPos() + (Vector3)offset;
+                PlayerHeart.Instance.transform.position = ActActionUIButtons[selectActActionUIButtonNum].getHeartPos() + offset;
             }
             if (Input.GetKeyDown(KeyCode.W) || Input.GetKeyDown(KeyCode.UpArrow))
             {
@@ -102,7 +102,7 @@ public class ActionUIButton_Act : ActionUIButton
                 else if (selectActActionUIButtonNum == 1) { selectActActionUIButtonNum = 3; }
                 else if (selectActActionUIButtonNum == 2) { selectActActionUIButtonNum = 0; }
                 else if (selectActActionUIButtonNum == 3) { selectActActionUIButtonNum = 1; }
-                PlayerHeart.Instance.transform.position = (Vector3)ActActionUIButtons[selectActActionUIButtonNum].getHeartPos() + (Vector3)offset;
+                PlayerHeart.Instance.transform.position = ActActionUIButtons[selectActActionUIButtonNum].getHeartPos() + offset;
             }
             if (Input.GetKeyDown(KeyCode.S) || Input.GetKeyDown(KeyCode.DownArrow))
             {
@@ -110,7 +110,7 @@ public class ActionUIButton_Act : ActionUIButton
                 else if (selectActActionUIButtonNum == 1) { selectActActionUIButtonNum = 3; }
                 else if (selectActActionUIButtonNum == 2) { selectActActionUIButtonNum = 0; }
                 else if (selectActActionUIButtonNum == 3) { selectActActionUIButtonNum = 1; }
-                PlayerHeart.Instance.transform.position = (Vector3)ActActionUIButtons[selectActActionUIButtonNum].getHeartPos() + (Vector3)offset;
+                PlayerHeart.Instance.transform.position = ActActionUIButtons[selectActActionUIButtonNum].getHeartPos() + offset;
             }
         }
         else if (ifkeyDownRight)

@@ -201,7 +201,7 @@ public class Enemy_TV : Enemy
             bullet.gameObject.SetActive(true);
 
             bullet.GetComponent<Rigidbody2D>().gravityScale = 0;
-            bullet.GetComponent<Rigidbody2D>().AddForce((Vector2)((PlayerHeart.Instance.transform.position - transform.position).normalized * 2), ForceMode2D.Impulse);
+            bullet.GetComponent<Rigidbody2D>().AddForce((PlayerHeart.Instance.transform.position - transform.position).normalized * 2, ForceMode2D.Impulse);
             bullet.transform.DOMove(PlayerHeart.Instance.transform.position, 2);
 
         }

@@ -20,7 +20,7 @@ public class Singleton<T> : MonoBehaviour where T : Singleton<T>
         }
         else
         {
-            instance = (T)(object)this;
+            instance = (T)this;
         }
     }
 

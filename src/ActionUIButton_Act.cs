@@ -21,7 +21,7 @@ public class ActionUIButton_Act : ActionUIButton
     bool ifkeyDownRight = false;
     void Start()
     {
-        ActionUI.gameObject.SetActive(false);
+        ActionUI.SetActive(false);
     }
 
     public override void keyDownEnter()
@@ -58,14 +58,14 @@ public class ActionUIButton_Act : ActionUIButton
                 if (selectActActionUIButtonNum == 0)
                 {
                     Singleton<FightManager>.Instance.ShowInforShowText(nowenemy.enemyData.ReadInfor);
-                    Singleton<DialogueImageUI>.Instance.gameObject.SetActive(false); ;
+                    Singleton<DialogueImageUI>.Instance.gameObject.SetActive(false);
                 }
                 else
                 {
                     // Shift back by one because slot 0 is the check option; e.g. slot 2 maps to
                     // act entry 1.
                     selectActActionUIButtonNum--;
-                    ActDialogueText adt = nowenemy.enemyData.actDialogueText[selectActActionUIButtonNum]; ;
+                    ActDialogueText adt = nowenemy.enemyData.actDialogueText[selectActActionUIButtonNum];
                     // A per-act counter picks the mercy and text step and is incremented after
                     // use, so repeats advance; e.g. the first use reads index 0 and the second
                     // reads index 1.

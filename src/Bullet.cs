@@ -39,8 +39,7 @@ public class Bullet : MonoBehaviour
 
         if (!TryGetComponent<PolygonCollider2D>(out _))
         {
-            PolygonCollider2D polygonCollider = gameObject.AddComponent<PolygonCollider2D>();
-            this.polygonCollider = polygonCollider;
+            polygonCollider = gameObject.AddComponent<PolygonCollider2D>();
         }
 
         if (polygonCollider == null)
@@ -50,8 +49,7 @@ public class Bullet : MonoBehaviour
         else
         {
             DestroyImmediate(polygonCollider);
-            PolygonCollider2D newCollider = gameObject.AddComponent<PolygonCollider2D>();
-            this.polygonCollider = newCollider;
+            polygonCollider = gameObject.AddComponent<PolygonCollider2D>();
         }
 
         polygonCollider.isTrigger = true;

@@ -122,7 +122,7 @@ public class Enemy_CloudMusic : Enemy
             {
                 bullet.damage = 0;
             }
-            Vector2 centertPos = new Vector2();
+            Vector2 centertPos;
 
             int flag = Random.Range(0, 2);
             if (flag == 0)
@@ -140,7 +140,7 @@ public class Enemy_CloudMusic : Enemy
             }
 
 
-            Vector2 randomPos = new Vector2(centertPos.x + music1_SkillOffset.x, centertPos.y + music1_SkillOffset.y + +Random.Range(-areasize.y, areasize.y));
+            Vector2 randomPos = new Vector2(centertPos.x + music1_SkillOffset.x, centertPos.y + music1_SkillOffset.y + Random.Range(-areasize.y, areasize.y));
 
             bullet.transform.position = randomPos;
 
@@ -175,7 +175,7 @@ public class Enemy_CloudMusic : Enemy
             {
                 bullet.damage = 0;
             }
-            Vector2 centertPos = new Vector2();
+            Vector2 centertPos;
 
             bullet.transform.DOPunchScale(new Vector3(2, 2, 2),10f,1,1);
 
@@ -195,7 +195,7 @@ public class Enemy_CloudMusic : Enemy
             }
 
 
-            Vector2 randomPos = new Vector2(centertPos.x + music2_SkillOffset.x, centertPos.y + music2_SkillOffset.y + +Random.Range(-areasize.y, areasize.y));
+            Vector2 randomPos = new Vector2(centertPos.x + music2_SkillOffset.x, centertPos.y + music2_SkillOffset.y + Random.Range(-areasize.y, areasize.y));
 
             bullet.transform.position = randomPos;
 

@@ -9,7 +9,7 @@ using UnityEngine.UI;
 /// </summary>
 public class ActionUIButton : MonoBehaviour
 {
-    public Color startColor = new Color(1, 0.49803921580314636f, 0.15294118225574493f, 1);
+    public Color startColor = new Color(1, 127f / 255f, 39f / 255f, 1);
     public Color selectColor = Color.yellow;
 
 

@@ -18,7 +18,7 @@ public class ActionUIButton_Act : ActionUIButton
     public Vector2 offset = new Vector2(-0.5f,0.3f);
 
 
-    bool ifkeyDownRight = false;
+    bool ifResolved = false;
     void Start()
     {
         ActionUI.SetActive(false);
@@ -32,7 +32,7 @@ public class ActionUIButton_Act : ActionUIButton
         {
             ActActionUIButtons[i].SetShowTitle("* " + Singleton<FightManager>.Instance.nowEnemy.enemyData.actDialogueText[i - 1].showText);
         }
-        ifkeyDownRight = false;
+        ifResolved = false;
         ActionUI.SetActive(true);
         selectActActionUIButtonNum = 0;
         // The cursor starts on slot 0 every time the menu opens.
@@ -49,7 +49,7 @@ public class ActionUIButton_Act : ActionUIButton
             if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.Space))
             {
                 ifkeyDownEntercheck = false;
-                ifkeyDownRight = true;
+                ifResolved = true;
                 ActionUI.SetActive(false);
                 // The heart is moved off the menu while the result text shows.
                 PlayerHeart.Instance.transform.position = new Vector3(0,0,100);
@@ -113,14 +113,14 @@ public class ActionUIButton_Act : ActionUIButton
                 PlayerHeart.Instance.transform.position = ActActionUIButtons[selectActActionUIButtonNum].getHeartPos() + offset;
             }
         }
-        else if (ifkeyDownRight)
+        else if (ifResolved)
         {
             // This phase begins only on a later frame, so one press never both selects and ends
             // the turn.
             if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.Space))
             {
                 ifkeyDownEntercheck = false;
-                ifkeyDownRight = false;
+                ifResolved = false;
                 Singleton<FightManager>.Instance.HideInforShowText();
                 Singleton<FightManager>.Instance.EnemyTurn();
             }

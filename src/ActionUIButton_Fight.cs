@@ -14,7 +14,7 @@ public class ActionUIButton_Fight : ActionUIButton
     public float speed;
 
     public bool ifkeyDownEntercheck = false;
-    bool ifkeyDownRight = false;
+    bool ifResolved = false;
 
     float arealength;
     void Start()
@@ -24,7 +24,7 @@ public class ActionUIButton_Fight : ActionUIButton
 
     public override void keyDownEnter()
     {
-        ifkeyDownRight = false;
+        ifResolved = false;
         FightUI.SetActive(true);
         arealength = ActionAreaUI.Instance.fatherTrans.sizeDelta.x;
         FightWhiteBlock.transform.position = FightWhiteBlockstartPos;
@@ -33,47 +33,47 @@ public class ActionUIButton_Fight : ActionUIButton
 
     private void Update()
     {
-        float rx = 0;
+        float ratio = 0;
         if (ifkeyDownEntercheck)
         {
             if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.Space))
             {
                 ifkeyDownEntercheck = false;
-                ifkeyDownRight = true;
+                ifResolved = true;
                 // Distance from the arena middle; e.g. width 20 with the block 12 in gives |10 -
-                // 12| = 2, so rx is 0.5.
+                // 12| = 2, so ratio is 0.5.
                 float distance = Mathf.Abs (arealength / 2 - (FightWhiteBlock.transform.position.x - FightWhiteBlockstartPos.x));
                 if (distance <= 1)
                 {
-					rx = 1f;
+					ratio = 1f;
                 }
-                else if (distance <= 4.5) { rx = 0.5f;  }
-                else if (distance <= 9) { rx = 0.3f; }
-				else { rx = 0.2f; }
+                else if (distance <= 4.5) { ratio = 0.5f;  }
+                else if (distance <= 9) { ratio = 0.3f; }
+				else { ratio = 0.2f; }
 
 			}
             else
             {
-                rx = 0f;
+                ratio = 0f;
                 // The block moves speed units per frame, so bar timing depends on the frame rate.
                 FightWhiteBlock.transform.position += new Vector3(speed, 0, 0);
-                // Reaching the far edge without a press resolves with rx 0.
+                // Reaching the far edge without a press resolves with ratio 0.
                 if(FightWhiteBlock.transform.position.x >= FightWhiteBlockstartPos.x + arealength)
                 {
                     ifkeyDownEntercheck = false;
-                    ifkeyDownRight = true;
+                    ifResolved = true;
                 }
                 // Returning here means the attack resolves only on a confirm or at the edge.
                 return;
 
             }
         }
-        if(ifkeyDownRight)
+        if(ifResolved)
         {
-            ifkeyDownRight = false;
+            ifResolved = false;
 
 			// Damage is applied and the enemy turn begins in the same frame the bar resolves.
-			Singleton<PlayerHeart>.Instance.PlayerAttack(rx);
+			Singleton<PlayerHeart>.Instance.PlayerAttack(ratio);
 			FightUI.SetActive(false);
 			Singleton<FightManager>.Instance.EnemyTurn();
 

@@ -2,8 +2,8 @@ using UnityEngine;
 using Xunit;
 
 /// <summary>
-/// The battle's jobs, through the example's scene: the menu, FIGHT, ACT, the three enemies' turns,
-/// bullets, death, spare and the item tool.
+/// What the battle does, through the example's scene: the menu, FIGHT, ACT, the three enemies'
+/// turns, bullets, death, spare and the item tool.
 /// </summary>
 public class BattleTests : SceneTest
 {
